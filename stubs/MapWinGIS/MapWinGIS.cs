@@ -4,6 +4,7 @@
 // NetTopologySuite.IO.Esri.Shapefile.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using NetTopologySuite.Geometries;
 using NetTopologySuite.IO.Esri;
@@ -124,7 +125,11 @@ namespace MapWinGIS
                 DbfField[] columns = _fields.Select(ToDbfField).ToArray();
                 ShapeType type = ShapefileType == ShpfileType.SHP_POINT ? ShapeType.Point
                     : ShapefileType == ShpfileType.SHP_POINTZ ? ShapeType.PointZM : ShapeType.Polygon;
-                using (ShapefileWriter writer = NetTopologySuite.IO.Esri.Shapefile.OpenWrite(_path, new ShapefileWriterOptions(type, columns)))
+                // Streams of its own, so that the writer makes just the .shp, .shx and .dbf.
+                using (Stream shp = File.Create(_path))
+                using (Stream shx = File.Create(Path.ChangeExtension(_path, ".shx")))
+                using (Stream dbf = File.Create(Path.ChangeExtension(_path, ".dbf")))
+                using (ShapefileWriter writer = NetTopologySuite.IO.Esri.Shapefile.OpenWrite(shp, shx, dbf, null, new ShapefileWriterOptions(type, columns)))
                 {
                     for (int i = 0; i < _shapes.Count; i++)
                     {
