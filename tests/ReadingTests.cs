@@ -5,18 +5,11 @@ using Xunit;
 namespace LidarReader.Tests
 {
     /// <summary>The reading rules that every command rests on: the header and the point records.</summary>
-    public class ReadingTests : IDisposable
+    public class ReadingTests : TempFolderTest
     {
-        private readonly string _dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "lidartest" + Guid.NewGuid().ToString("N"))).FullName;
-
-        public void Dispose()
-        {
-            Directory.Delete(_dir, true);
-        }
-
         private BinaryReader Open(byte format, ushort headerSize, params LasRecord[] points)
         {
-            string path = LasFile.Write(Path.Combine(_dir, "a.las"), format, points, headerSize);
+            string path = LasFile.Write(PathOf("a.las"), format, points, headerSize);
             return new BinaryReader(new MemoryStream(File.ReadAllBytes(path)));
         }
 

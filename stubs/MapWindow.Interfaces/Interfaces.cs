@@ -2,9 +2,17 @@
 // members that the plug-in or the host stand-in calls.
 namespace MapWindow.Interfaces
 {
+    public interface IPlugin
+    {
+        void Initialize(IMapWin MapWin, int ParentHandle);
+        void ItemClicked(string ItemName, ref bool Handled);
+    }
+
     public interface IMapWin
     {
         IStatusBar StatusBar { get; }
+        IToolbar Toolbar { get; }
+        ILayers Layers { get; }
     }
 
     public interface IStatusBar
@@ -17,5 +25,15 @@ namespace MapWindow.Interfaces
     public interface IStatusBarItem
     {
         string Text { get; set; }
+    }
+
+    public interface IToolbar
+    {
+        void AddButton(string Name);
+    }
+
+    public interface ILayers
+    {
+        void Add(string Filename);
     }
 }
