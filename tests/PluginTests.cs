@@ -99,5 +99,23 @@ namespace LidarReader.Tests
             Assert.Equal("b", features[1].Attributes["Name"]);
             Assert.Equal(new Envelope(500050, 500051, 4000060, 4000061), features[1].Geometry.EnvelopeInternal);
         }
+
+        [Fact]
+        public void IndexOfAFileThatIsNotLasEndsInTheFormatError()
+        {
+            string notLas = PathOf("notes.las");
+            File.WriteAllText(notLas, new string('x', 400));
+            Dialogs.WhenShown<frmIndex>(frm =>
+            {
+                frm.lstFiles.Items.Add(notLas);
+                frm.txtOutputLoc.Text = PathOf("index.shp");
+                Dialogs.Accept(frm);
+            });
+
+            string message = Dialogs.MessageOf(() => Click(LidarPlugin.IndexButtonName));
+
+            Assert.StartsWith("Wrong file format\n\n", message);
+            Assert.False(File.Exists(PathOf("index.shp")));
+        }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -27,23 +28,41 @@ namespace LidarReader.Tests
     internal static class Dialogs
     {
         /// <summary>
-        /// Once a form of type T is shown (as a modal dialog), a timer hands it to act, which fills
-        /// it and closes it.
+        /// Once a form of type T (and of the type named, if one is) is shown, a timer hands it to
+        /// act, which fills it and closes it.
         /// </summary>
-        public static void WhenShown<T>(Action<T> act) where T : Form
+        public static Timer WhenShown<T>(Action<T> act, string typeName = null) where T : Form
         {
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += delegate
             {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (typeName == null || f.GetType().Name == typeName));
                 if (form != null)
                 {
                     timer.Stop();
-                    timer.Dispose();
                     act(form);
                 }
             };
             timer.Start();
+            return timer;
+        }
+
+        /// <summary>
+        /// Runs act and returns the text of the message box that it shows, closing the box, or null
+        /// when none is shown. The text is read from the private field of Mono's message box.
+        /// </summary>
+        public static string MessageOf(Action act)
+        {
+            string text = null;
+            using (WhenShown<Form>(box =>
+            {
+                text = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                box.Close();
+            }, "MessageBoxForm"))
+            {
+                act();
+            }
+            return text;
         }
 
         public static void Accept(Form form)
