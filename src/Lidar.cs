@@ -581,11 +581,12 @@ namespace LidarReader
             return go;
         }
         /// <summary>
-        /// ReturnNum is 3 bits (0 to 7), which stays within the 256-entry array.
+        /// Item N-1 of the return number list is the box for return number N, so ReturnNum (3 bits,
+        /// 1 to 7) is looked up one place lower. Return number 0 matches no box and does not pass.
         /// </summary>
         public static bool CheckReturnFilter(LidarPoint lidPt, bool[] boolArray)
         {
-            bool go = boolArray[(int)lidPt.ReturnNum];
+            bool go = lidPt.ReturnNum > 0 && boolArray[(int)lidPt.ReturnNum - 1];
             return go;
         }
         /// <summary>

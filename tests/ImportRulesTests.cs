@@ -21,6 +21,7 @@ namespace LidarReader.Tests
             LasFile.Point(400, 0, 4000, 3, 3, 2),   // 4: last of three
             LasFile.Point(500, 0, 5000, 1, 2, 6),   // 5: first of two
             LasFile.Point(600, 0, 6000, 2, 2, 2),   // 6: last of two
+            LasFile.Point(700, 0, 7000, 0, 0, 2),   // 7: no return number
         };
 
         private readonly MainWindow _host = new MainWindow(new LidarPlugin());
@@ -59,23 +60,36 @@ namespace LidarReader.Tests
         {
             _frm.chkListClasses.SetItemChecked(6, false);
 
-            Assert.Equal(new[] { 1, 2, 4, 6 }, ImportedPoints());
+            Assert.Equal(new[] { 1, 2, 4, 6, 7 }, ImportedPoints());
         }
 
         [Theory]
-        [InlineData(0, new[] { 1, 2, 3, 4, 5, 6 })]
+        [InlineData(0, new[] { 1, 2, 3, 4, 5, 6, 7 })]
         [InlineData(1, new[] { 1, 2, 5 })]
         [InlineData(2, new[] { 1 })]
         [InlineData(3, new[] { 2, 5 })]
         [InlineData(4, new[] { 3 })]
-        [InlineData(5, new[] { 1, 4, 6 })]
-        [InlineData(6, new[] { 4, 6 })]
+        [InlineData(5, new[] { 1, 4, 6, 7 })]
+        [InlineData(6, new[] { 4, 6, 7 })]
         public void ReturnGroupKeepsItsReturns(int group, int[] expected)
         {
             _frm.chkFilterReturn.Checked = true;
             _frm.cboReturnGrp.SelectedIndex = group;
 
             Assert.Equal(expected, ImportedPoints());
+        }
+
+        [Fact]
+        public void ReturnNumberKeepsThePointsWithTheTickedNumbers()
+        {
+            _frm.chkFilterReturn.Checked = true;
+            _frm.rdoNumber.Checked = true;
+            for (int i = 0; i < _frm.chkListReturnNum.Items.Count; i++)
+            {
+                _frm.chkListReturnNum.SetItemChecked(i, _frm.chkListReturnNum.Items[i].Equals("1") || _frm.chkListReturnNum.Items[i].Equals("3"));
+            }
+
+            Assert.Equal(new[] { 1, 2, 4, 5 }, ImportedPoints());
         }
 
         [Fact]
