@@ -35,6 +35,8 @@ namespace Host
         public static void Main()
         {
             Application.EnableVisualStyles();
+            // As a Windows Forms host does, an error in a click handler is shown, and the host goes on.
+            Application.ThreadException += (sender, e) => MessageBox.Show(e.Exception.Message);
             IPlugin plugin = new LidarReader.LidarPlugin();
             MainWindow window = new MainWindow(plugin);
             plugin.Initialize(window, window.Handle.ToInt32());
