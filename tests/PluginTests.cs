@@ -22,6 +22,12 @@ namespace LidarReader.Tests
             plugin.Initialize(_window, _window.Handle.ToInt32());
         }
 
+        public override void Dispose()
+        {
+            _window.Dispose();
+            base.Dispose();
+        }
+
         private void Click(string buttonName)
         {
             _window.Controls.OfType<ToolStrip>().Single(t => !(t is StatusStrip)).Items[buttonName].PerformClick();

@@ -88,9 +88,6 @@ namespace MapWinGIS
         {
             _path = ShapefileName;
             this.ShapefileType = ShapefileType;
-            _fields.Clear();
-            _shapes.Clear();
-            _rows.Clear();
             return true;
         }
 
