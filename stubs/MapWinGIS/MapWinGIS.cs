@@ -2,7 +2,6 @@
 // no registry here serves). Only the members that src/ calls. Edits are kept in memory at the
 // indices given, and StopEditingShapes writes .shp, .shx and .dbf through
 // NetTopologySuite.IO.Esri.Shapefile.
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
