@@ -16,8 +16,8 @@ namespace LidarReader
         public enum LasPointClassification
         {
             /// <summary>
-            /// The values follow the order of the LAS classification codes. Code 12 has no name,
-            /// and casting it still gives a valid enum value.
+            /// The values follow the order of the LAS classification codes, with overlap points at
+            /// code 12.
             /// </summary>
             CreatedNeverClassified = 0x0,
             Unclassified,
@@ -31,7 +31,7 @@ namespace LidarReader
             Water,
             Reserved1,
             Reserved2,
-            OverlapPoints = 13
+            OverlapPoints = 12
         }
 
         /// <summary>

@@ -57,7 +57,7 @@ namespace LidarReader.Tests
         [InlineData(3)]
         public void TwoRecordsInARowReadForEachPointFormat(byte format)
         {
-            LasRecord second = LasFile.Point(250, -300, 4500, 3, 4, 6);
+            LasRecord second = LasFile.Point(250, -300, 4500, 3, 4, 12);
             BinaryReader br = Open(format, 227, LasFile.Point(1, 2, 3, 1, 1, 2), second);
             LasHeader hdr = new LasHeader();
             hdr.Read(br);
@@ -73,7 +73,7 @@ namespace LidarReader.Tests
             Assert.Equal(second.Intensity, p.Intensity);
             Assert.Equal(3, p.ReturnNum);
             Assert.Equal(4, p.TotalReturns);
-            Assert.Equal(6, p.PtClass);
+            Assert.Equal(LidarPoint.LasPointClassification.OverlapPoints, (LidarPoint.LasPointClassification)p.PtClass);
             Assert.Equal(second.ScanAngle, p.ScanAngle);
             Assert.Equal(second.SourceID, p.SourceID);
             Assert.Equal(format == 1 || format == 3 ? second.GPSTime : 0, p.GPSTime);
