@@ -14,11 +14,14 @@ namespace LidarReader
     {
         /// <summary>
         /// Writes one rectangle per file listed in frm.lstFiles, using each header's bounds and
-        /// counts. Returns false after showing the error if any step throws. Streams of a file that
-        /// fails partway are left open.
+        /// counts. Returns false after showing the error if any step throws, with the streams of the
+        /// file that failed and the index shapefile closed.
         /// </summary>
         public static bool CreateMBRIndex(frmIndex frm, IMapWin g_mapWin)
         {
+            Shapefile shp = null;
+            System.IO.Stream fs = null;
+            System.IO.BinaryReader br = null;
             try
             {
                 string saveFileName = frm.txtOutputLoc.Text;
@@ -27,7 +30,7 @@ namespace LidarReader
                 g_mapWin.StatusBar.ProgressBarValue = 0;
 
                 //Create *.shp
-                Shapefile shp = new Shapefile();
+                shp = new Shapefile();
                 shp.CreateNew(saveFileName, ShpfileType.SHP_POLYGON);
 
                 shp.StartEditingShapes(true, null);
@@ -166,8 +169,8 @@ namespace LidarReader
                 {
                     string lasFile = frm.lstFiles.Items[j].ToString();
                     //read LAS file
-                    System.IO.Stream fs = new System.IO.FileStream(lasFile, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
-                    System.IO.BinaryReader br = new System.IO.BinaryReader(fs);
+                    fs = new System.IO.FileStream(lasFile, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
+                    br = new System.IO.BinaryReader(fs);
                     LasHeader hdr = new LasHeader();
                     hdr.Read(br);
 
@@ -249,6 +252,9 @@ namespace LidarReader
             }
             catch (Exception e)
             {
+                if (br != null) br.Close();
+                if (fs != null) fs.Close();
+                if (shp != null) shp.Close();
                 MessageBox.Show(e.Message + "\n\n" + e.StackTrace);
                 return false;
             }
@@ -260,13 +266,16 @@ namespace LidarReader
         /// </summary>
         public static bool ImportLas(frmLidarImport frm, string lasFile, string shpFile, IMapWin g_mapWin)
         {
+            Shapefile sf = null;
+            System.IO.Stream fs = null;
+            System.IO.BinaryReader br = null;
             try
             {
                 g_mapWin.StatusBar[1].Text = "Processing: " + lasFile;
-                Shapefile sf = new Shapefile();
+                sf = new Shapefile();
                 //read LAS file
-                System.IO.Stream fs = new System.IO.FileStream(lasFile, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
-                System.IO.BinaryReader br = new System.IO.BinaryReader(fs);
+                fs = new System.IO.FileStream(lasFile, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
+                br = new System.IO.BinaryReader(fs);
                 LasHeader hdr = new LasHeader();
                 hdr.Read(br);
 
@@ -368,6 +377,9 @@ namespace LidarReader
             }
             catch (Exception e)
             {
+                if (br != null) br.Close();
+                if (fs != null) fs.Close();
+                if (sf != null) sf.Close();
                 MessageBox.Show(e.Message + "\n\n" + e.StackTrace);
                 return false;
             }

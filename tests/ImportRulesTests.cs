@@ -127,6 +127,19 @@ namespace LidarReader.Tests
         }
 
         [Fact]
+        public void AReadErrorMidFileGivesFalseAndReleasesTheLasFile()
+        {
+            string las = LasFile.Write(PathOf("a.las"), 1, Points);
+            using (FileStream f = File.Open(las, FileMode.Open))
+            {
+                f.SetLength(f.Length - 10);
+            }
+
+            Assert.NotNull(Dialogs.MessageOf(() => Assert.False(Lidar.ImportLas(_frm, las, PathOf("a.shp"), _host))));
+            File.Open(las, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
+        }
+
+        [Fact]
         public void NoPassingPointGivesFalseAndLeavesNoShapefile()
         {
             for (int i = 0; i < _frm.chkListClasses.Items.Count; i++)
