@@ -209,7 +209,7 @@ namespace LidarReader
                     shp.EditCellValue(0, j, System.IO.Path.GetFileNameWithoutExtension(lasFile));
                     shp.EditCellValue(1, j, lasFile);
                     //Version
-                    double ver = Convert.ToDouble(hdr.VersionMajor + "." + hdr.VersionMinor);
+                    double ver = Convert.ToDouble(hdr.VersionMajor + "." + hdr.VersionMinor, System.Globalization.CultureInfo.InvariantCulture);
                     shp.EditCellValue(2, j, ver);
 
                     //PtCount

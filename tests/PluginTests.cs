@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -14,6 +15,7 @@ namespace LidarReader.Tests
     public class PluginTests : TempFolderTest
     {
         private readonly MainWindow _window;
+        private readonly CultureInfo _culture = CultureInfo.CurrentCulture;
 
         public PluginTests()
         {
@@ -25,6 +27,7 @@ namespace LidarReader.Tests
         public override void Dispose()
         {
             _window.Dispose();
+            CultureInfo.CurrentCulture = _culture;
             base.Dispose();
         }
 
@@ -82,6 +85,8 @@ namespace LidarReader.Tests
         [Fact]
         public void IndexWritesOneRectangleForEachLasFile()
         {
+            // A culture whose decimal separator is a comma.
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
             string first = LasFile.Write(PathOf("a.las"), 0, new[] { LasFile.Point(0, 0, 1000, 1, 2, 2), LasFile.Point(1000, 2000, 3000, 2, 2, 2) });
             string second = LasFile.Write(PathOf("b.las"), 3, new[] { LasFile.Point(5000, 6000, 500, 1, 1, 2), LasFile.Point(5100, 6100, 500, 1, 1, 2) });
             Dialogs.WhenShown<frmIndex>(frm =>
