@@ -502,7 +502,7 @@ namespace LidarReader
             // 
             // helpProvider1
             // 
-            this.helpProvider1.HelpNamespace = "C:\\Project\\obmero\\Prisania\\VisualC\\LidarReader\\LidarReader\\LidarReader.chm";
+            this.helpProvider1.HelpNamespace = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), "LidarReader.chm");
             // 
             // btnHelp
             // 
