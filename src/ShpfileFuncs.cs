@@ -48,21 +48,21 @@ namespace LidarReader
                 al.Add(newFilename);
                 newFilename = shpFile.ToLower().Replace(".shp", ".mwsr");
                 al.Add(newFilename);
-                try
+                // A file that fails to delete shows a message box instead of an exception, and the
+                // loop goes on with the later files.
+                foreach (string x in al)
                 {
-                    // The first file that fails to delete stops the loop. Later files are left in
-                    // place and a message box is shown instead of an exception.
-                    foreach (string x in al)
+                    try
                     {
                         if (File.Exists(x))
                         {
                             File.Delete(x);
                         }
                     }
-                }
-                catch (Exception f)
-                {
-                    MessageBox.Show(f.Message + "\n\n" + f.StackTrace);
+                    catch (Exception f)
+                    {
+                        MessageBox.Show(f.Message + "\n\n" + f.StackTrace);
+                    }
                 }
             }
         }
