@@ -237,7 +237,7 @@ namespace LidarReader
                     shp.EditCellValue(14, j, Convert.ToDouble(hdr.PtNumByReturn[4]));
 
                     // Code for progress bar.
-                    g_mapWin.StatusBar.ProgressBarValue = Convert.ToInt32((double)j / (double)Math.Max(frm.lstFiles.Items.Count - 1, 1) * 100.0);
+                    g_mapWin.StatusBar.ProgressBarValue = Convert.ToInt32((double)j / Math.Max(frm.lstFiles.Items.Count - 1, 1) * 100.0);
                     Application.DoEvents();
                     br.Close();
                     fs.Close();
@@ -307,9 +307,8 @@ namespace LidarReader
                 g_mapWin.StatusBar.ShowProgressBar = true;
                 int trueCount = 0;
                 int checkCount = 0;
-                // The (long) cast does not widen j, which stays an int. A count above int.MaxValue
-                // would never let the loop finish.
-                for (int j = 0; j < (long)hdr.Count; j++)
+                // j is an int, so a count above int.MaxValue would never let the loop finish.
+                for (int j = 0; j < hdr.Count; j++)
                 {
                     bool go = true;
                     //read the point
@@ -350,7 +349,7 @@ namespace LidarReader
                     // The bar advances at most one step per point, so it lags behind the real
                     // percentage until enough points go by. Math.Max keeps a single-point file
                     // from dividing by zero.
-                    if (Convert.ToInt32((double)j / Math.Max(hdr.Count - 1.0, 1.0) * 100.0) > g_mapWin.StatusBar.ProgressBarValue)
+                    if (Convert.ToInt32(j / Math.Max(hdr.Count - 1.0, 1.0) * 100.0) > g_mapWin.StatusBar.ProgressBarValue)
                     {
                         g_mapWin.StatusBar.ProgressBarValue += 1;
                         Application.DoEvents();
@@ -589,7 +588,7 @@ namespace LidarReader
         /// </summary>
         public static bool CheckClassFilter(LidarPoint lidPt, bool[] boolArray)
         {
-            bool go = boolArray[(int)lidPt.PtClass];
+            bool go = boolArray[lidPt.PtClass];
             return go;
         }
         /// <summary>
@@ -598,7 +597,7 @@ namespace LidarReader
         /// </summary>
         public static bool CheckReturnFilter(LidarPoint lidPt, bool[] boolArray)
         {
-            bool go = lidPt.ReturnNum > 0 && boolArray[(int)lidPt.ReturnNum - 1];
+            bool go = lidPt.ReturnNum > 0 && boolArray[lidPt.ReturnNum - 1];
             return go;
         }
         /// <summary>
