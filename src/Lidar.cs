@@ -588,8 +588,7 @@ namespace LidarReader
         /// </summary>
         public static bool CheckClassFilter(LidarPoint lidPt, bool[] boolArray)
         {
-            bool go = boolArray[lidPt.PtClass];
-            return go;
+            return boolArray[lidPt.PtClass];
         }
         /// <summary>
         /// Item N-1 of the return number list is the box for return number N, so ReturnNum (3 bits,
@@ -597,8 +596,7 @@ namespace LidarReader
         /// </summary>
         public static bool CheckReturnFilter(LidarPoint lidPt, bool[] boolArray)
         {
-            bool go = lidPt.ReturnNum > 0 && boolArray[lidPt.ReturnNum - 1];
-            return go;
+            return lidPt.ReturnNum > 0 && boolArray[lidPt.ReturnNum - 1];
         }
         /// <summary>
         /// Keeps every decimateNum-th call. With decimateNum 3, counts 3, 6 and 9 pass, so the
